@@ -61,3 +61,13 @@ public abstract class Enemy : MonoBehaviour
         return new Vector2();
     }
 }
+
+/// <summary>
+/// 스포너가 생성한 적을 초기화하기 위한 인터페이스
+/// </summary>
+public interface IEnemyBehavour
+{
+    string Name { get; }
+    bool Initialized { get; }
+    void Init();
+}

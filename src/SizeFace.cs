@@ -26,3 +26,10 @@ public class SizeFace : MonoBehaviour
             imageComponent.sprite = lame.sprite;
     }
 }
+
+[System.Serializable]
+public struct SizeFaceData
+{
+    public float judgeline;
+    public Sprite sprite;
+}

@@ -75,3 +75,18 @@ public class UpgradeOptionData : ScriptableObject
         return result;
     }
 }
+
+public enum UpgradeType
+{
+    Demage,
+    shrinkSpeedUp,
+    shrinkSpeedDown,
+    GetBiggerAmoutUp
+}
+
+[System.Serializable]
+public struct OptionImageData
+{
+    public UpgradeType type;
+    public Sprite sprite;
+}
