@@ -5,9 +5,8 @@ public class PlayerMovement : MonoBehaviour
 {
     Rigidbody2D rigid;
 
-    /// <summary>
-    /// rigid is never assigned here, so this needs a reference set elsewhere.
-    /// </summary>
+    private void Awake() => rigid = GetComponent<Rigidbody2D>();
+
     public void OnPlayerMove(InputAction.CallbackContext context)
     {
         Vector2 inputVector = context.ReadValue<Vector2>();
