@@ -116,15 +116,15 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>().Where(b => b.simulated).ToList()) body.Integrate(step);
 
-            bool Simulated(Collider2D c) => c.GetComponent<Rigidbody2D>()?.simulated ?? false;
-            Collider2D[] colliders = Engine.Live<Collider2D>()
-                .Where(c => c.enabled && c.GetComponent<Rigidbody2D>()?.simulated != false).ToArray();
+            var colliders = Engine.Live<Collider2D>().Where(c => c.enabled)
+                .Select(c => (collider: c, body: c.GetComponent<Rigidbody2D>())).Where(c => c.body?.simulated != false).ToArray();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || !(Simulated(a) || Simulated(b)) || !a.bounds.Intersects(b.bounds)) continue;
+                    Collider2D a = colliders[i].collider, b = colliders[j].collider;
+                    bool moving = colliders[i].body != null || colliders[j].body != null;
+                    if (a.gameObject == b.gameObject || !moving || !a.bounds.Intersects(b.bounds)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     foreach (MonoBehaviour m in a.gameObject.GetComponents<MonoBehaviour>()) Engine.Send(m, "OnTriggerEnter2D", b);

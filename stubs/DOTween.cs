@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad }
+    public enum Ease { Linear, OutQuad }
 
     public class Tween
     {
@@ -14,13 +14,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal bool killed;
 
-        internal float Shape(float t) => ease switch
-        {
-            Ease.InQuad => t * t,
-            Ease.OutQuad => t * (2f - t),
-            Ease.InOutQuad => t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t),
-            _ => t,
-        };
+        internal float Shape(float t) => ease == Ease.OutQuad ? t * (2f - t) : t;
     }
 
     public class Tweener : Tween { }
