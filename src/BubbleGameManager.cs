@@ -53,6 +53,12 @@ public class BubbleGameManager : MonoBehaviour
         activeState = !state;
     }
 
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChanged);
+    }
+
     private void FixedUpdate()
     {
         // 매 고정 프레임마다 점수 업데이트

@@ -42,6 +42,12 @@ public abstract class Enemy : MonoBehaviour
         OptionCardManager.OnShopVisibilityChanged.AddListener(OnShopVisibilityChangedHandler);
     }
 
+    // 정적 이벤트에 남지 않도록 구독 해제
+    protected virtual void OnDestroy()
+    {
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChangedHandler);
+    }
+
     /// <summary>
     /// 상점 표시 상태 변경 이벤트 핸들러
     /// 상점이 보이면 적 비활성화, 상점이 숨겨지면 적 활성화합니다.

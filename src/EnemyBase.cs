@@ -17,6 +17,7 @@ public class EnemyBase : MonoBehaviour
     private BubbleGameManager bubbleGameManager;
     private Animator animator;
     private SpriteRenderer spriteRenderer;
+    private Color originalColor; // 깜빡임이 겹쳐도 돌아갈 원래 색
     protected bool activeState = true;
 
     private GameObject backLight;
@@ -51,6 +52,15 @@ public class EnemyBase : MonoBehaviour
             Debug.LogError("Animator를 찾을 수 없습니다!", gameObject);
         if (spriteRenderer == null)
             Debug.LogError("SpriteRenderer를 찾을 수 없습니다!", gameObject);
+        else
+            originalColor = spriteRenderer.color;
+    }
+
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChangedHandler);
+        PlayerBubble.OnDead.RemoveListener(OnDead);
     }
 
     private void OnDead()
@@ -118,7 +128,6 @@ public class EnemyBase : MonoBehaviour
         // spriteRenderer가 할당되어 있지 않은 경우는 생략
         if (spriteRenderer != null)
         {
-            Color originalColor = spriteRenderer.color;
             spriteRenderer.color = Color.red;
             // Uses scaled time, so the flash would freeze if timeScale were 0.
             yield return new WaitForSeconds(0.1f);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Animations;
+using UnityEngine.Events;
 using static UnityEngine.RectTransform;
 using static UnityEngine.UIElements.UIRAtlasAllocator;
 
@@ -17,6 +18,7 @@ public class EnemyNewSpawner : MonoBehaviour
 
     private float spawnTimer;
     private bool activeState = true;
+    private UnityAction onDead;
 
     private float elapsedTime = 0f; // 경과 시간 (초 단위)
     private float accelerationDuration = 120f; // 스폰 가속화를 일으킬 시간 (2분 = 120초)
@@ -25,7 +27,7 @@ public class EnemyNewSpawner : MonoBehaviour
     {
         OptionCardManager.OnShopVisibilityChanged.AddListener(OnShopVisibilityChangedHandler);
         // Removes the spawner itself when the player dies, so spawning stops.
-        PlayerBubble.OnDead.AddListener(() => Destroy(gameObject));
+        PlayerBubble.OnDead.AddListener(onDead = () => Destroy(gameObject));
         // PlayerBubble 찾기
         playerBubble = FindObjectOfType<PlayerBubble>();
 
@@ -72,6 +74,13 @@ public class EnemyNewSpawner : MonoBehaviour
         activeState = !state;
     }
 
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChangedHandler);
+        PlayerBubble.OnDead.RemoveListener(onDead);
+    }
+
     private Vector2 SetSpawnPosition()
     {
         float x=0f;
@@ -82,9 +91,8 @@ public class EnemyNewSpawner : MonoBehaviour
             {
                 // BoxCollider2D의 중심과 크기를 기준으로 랜덤한 위치를 계산
                 Vector2 center = boxCollider.bounds.center;
-                // Uses the collider's local size, while the center comes from world bounds, so a
-                // scaled spawner object would give a mismatched area.
-                Vector2 size = boxCollider.size;
+                // Center and size both come from the world bounds, so a scaled spawner keeps its area.
+                Vector2 size = boxCollider.bounds.size;
 
                 // BoxCollider 영역 내에 랜덤한 X, Y 좌표 계산
                 do

@@ -23,6 +23,12 @@ public class EnemySpawner : MonoBehaviour
         activeState = !state;
     }
 
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChangedHandler);
+    }
+
 
     void Update()
     {

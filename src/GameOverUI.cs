@@ -32,9 +32,15 @@ public class GameOverUI : MonoBehaviour
 
     private void Start()
     {
-        // Subscribes in Start, so OnDead must already exist. PlayerBubble creates it in Awake.
+        // OnDead is a static field with an initializer, so it exists before any Start.
         PlayerBubble.OnDead.AddListener(OnDeadHandler);
         gameoverTime = new DateTime(0); // 초기화만 해줌
+    }
+
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        PlayerBubble.OnDead.RemoveListener(OnDeadHandler);
     }
 
     protected void OnDeadHandler()

@@ -26,17 +26,20 @@ public class HPmodule : MonoBehaviour
 
     public void LossHP(float amount)
     {
-        // Death is checked before damage is applied, so the kill fires on the click after health
-        // reaches 0, and each later click fires it again.
+        // 이미 사망한 경우 무시
         if(hp.currentHealth <= 0)
         {
-            OnDeath.Invoke(hp);
-            FindFirstObjectByType<BubbleGameManager>().EnemyDeadScore(hp.deadScore); // 점수 증가
             return;
         }
         OnLoss.Invoke();
         // Health is allowed to go below zero; nothing caps it.
         hp.currentHealth -= amount;
+        // The kill fires on the click that takes health to 0 or below, once.
+        if(hp.currentHealth <= 0)
+        {
+            OnDeath.Invoke(hp);
+            FindFirstObjectByType<BubbleGameManager>().EnemyDeadScore(hp.deadScore); // 점수 증가
+        }
     }
 
     public void EarnHP(float amount)

@@ -15,15 +15,15 @@ public class HoveringEnemy : Enemy, IEnemyBehavour
 
     public void Init()
     {
+        if(stat == null)
+        {
+            Debug.LogError($"{gameObject.name}에 스탯 정보가 없어요!", gameObject);
+        }
         // 위치를 변경
         SetInitPosition();
         // HP값 변경
         GetComponent<HPmodule>().Init(new HP(stat.Hp, stat.Score));
         // 실제 속도는 stat.Speed;
-        if(stat == null)
-        {
-            Debug.LogError($"{gameObject.name}에 스탯 정보가 없어요!", gameObject);
-        }
         initialized = true;
     }
 

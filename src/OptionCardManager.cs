@@ -19,12 +19,19 @@ public class OptionCardManager : MonoBehaviour
 
     public float timer;
     private bool isShowing;
+    private UnityAction onDead;
 
     private void Awake()
     {
         exitButton.onClick.AddListener(HideShop);
         // Turning off this component stops Update, so the shop never opens after death.
-        PlayerBubble.OnDead.AddListener(() => { enabled = false; });
+        PlayerBubble.OnDead.AddListener(onDead = () => { enabled = false; });
+    }
+
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        PlayerBubble.OnDead.RemoveListener(onDead);
     }
 
     private void Update()

@@ -62,10 +62,10 @@ public class PlayerBubble : MonoBehaviour
 
     
     /// <summary>
-    /// Static and shared by every bubble. Created in Awake only when still null, so listeners
-    /// already attached are kept.
+    /// Static and shared by every bubble. It exists before any Awake, so listeners that other
+    /// objects attach before the bubble wakes are kept.
     /// </summary>
-    public static UnityEvent OnDead;
+    public static UnityEvent OnDead = new();
 
     private void Awake()
     {
@@ -82,6 +82,13 @@ public class PlayerBubble : MonoBehaviour
         _rigidbody2D = GetComponent<Rigidbody2D>();
         // Only X is read. Reducio compares X alone and lerps all three axes toward this one value.
         _originalScale = transform.localScale.x;  // X 스케일 기준
+    }
+
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        OptionCardManager.OnCardSelect.RemoveListener(OnUpgradeSelected);
+        OptionCardManager.OnShopVisibilityChanged.RemoveListener(OnShopVisibilityChangedHandler);
     }
 
     void OnShopVisibilityChangedHandler(bool state)
@@ -160,7 +167,7 @@ public class PlayerBubble : MonoBehaviour
                 rt -= Data.GetPoint();
         }
         rt += shrinkSpeed;
-        Mathf.Clamp(rt, 0, float.MaxValue);
+        rt = Mathf.Clamp(rt, 0, float.MaxValue);
         return rt;
     }
 
@@ -173,7 +180,7 @@ public class PlayerBubble : MonoBehaviour
                 rt += Data.GetPoint();
         }
         rt += howBigger;
-        Mathf.Clamp(rt, 0, float.MaxValue);
+        rt = Mathf.Clamp(rt, 0, float.MaxValue);
         return rt;
     }
 
@@ -182,11 +189,11 @@ public class PlayerBubble : MonoBehaviour
         float rt = 0f;
         foreach (EffectData Data in upgradeList)
         {
-            if (Data.effectType == UpgradeType.GetBiggerAmoutUp)
+            if (Data.effectType == UpgradeType.MoveSpeedUp)
                 rt += Data.GetPoint();
         }
         rt += moveSpeed;
-        Mathf.Clamp(rt, 0, float.MaxValue);
+        rt = Mathf.Clamp(rt, 0, float.MaxValue);
         return rt;
     }
 
@@ -319,6 +326,11 @@ public class PlayerBubble : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
+        // 이미 죽은 뒤의 충돌은 무시 (결과 점수가 바뀌지 않도록)
+        if (activeState == false)
+        {
+            return;
+        }
         if (other.CompareTag("Enemy"))
         {
             Debug.Log("적과 충돌! 플레이어 사망!");

@@ -11,15 +11,14 @@ public class ProjectileEnemy : Enemy, IEnemyBehavour
 
     public void Init()
     {
-        // 위치를 변경
-        SetInitPosition();
-        // HP값 변경
-        GetComponent<HPmodule>().Init(new HP(stat.Hp, stat.Score));
-        // Runs after stat has already been used above, so it cannot catch a missing stat.
         if (stat == null)
         {
             Debug.LogError($"{gameObject.name}에 스탯 정보가 없어요!", gameObject);
         }
+        // 위치를 변경
+        SetInitPosition();
+        // HP값 변경
+        GetComponent<HPmodule>().Init(new HP(stat.Hp, stat.Score));
         initialized = true;
     }
     protected override Vector2 FindInitRadPosition()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class ShopingTimeBar : MonoBehaviour
@@ -6,6 +7,7 @@ public class ShopingTimeBar : MonoBehaviour
     [SerializeField] private Image fillArea;
     private OptionCardManager optionCardManager;
     bool pause = false;
+    UnityAction onDead;
 
     void Start()
     {
@@ -14,7 +16,13 @@ public class ShopingTimeBar : MonoBehaviour
         fillArea.fillAmount = Mathf.Clamp(optionCardManager.timer / optionCardManager.ShopOpenTime,0,1);
 
         // Freezes the bar at its value at death.
-        PlayerBubble.OnDead.AddListener(() => { pause = true; });
+        PlayerBubble.OnDead.AddListener(onDead = () => { pause = true; });
+    }
+
+    // 정적 이벤트에 남지 않도록 구독 해제
+    private void OnDestroy()
+    {
+        PlayerBubble.OnDead.RemoveListener(onDead);
     }
     void LateUpdate()
     {

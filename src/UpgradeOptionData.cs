@@ -81,7 +81,8 @@ public enum UpgradeType
     Demage,
     shrinkSpeedUp,
     shrinkSpeedDown,
-    GetBiggerAmoutUp
+    GetBiggerAmoutUp,
+    MoveSpeedUp
 }
 
 [System.Serializable]

@@ -79,10 +79,10 @@ public class EnemyTests : GameTest
         GameScenes.Click(star.name);
         Assert.True(Recorded(enemy.enemyDamagedSound, "sound"));
         Assert.Equal(Color.red, sprite.color);
+        GameScenes.Click(star.name);
         Engine.Run(0.15f);
         Assert.Equal(Color.white, sprite.color);
 
-        GameScenes.Click(star.name);
         float before = manager.score;
         GameScenes.Click(star.name);
         GameScenes.Click(star.name);
@@ -137,21 +137,21 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void ClickingADriftingEnemyTakesTheBubblesDamageAndTheNextClickKillsIt()
+    public void ClickingADriftingEnemyTakesTheBubblesDamageAndKillsItOnce()
     {
         var spawner = Engine.Live<EnemySpawner>().First(s => s.SpawnerName == "HoveringSpawner");
         GameObject hovering = Object.Instantiate((GameObject)Field(spawner, "prefab"), new Vector3(4f, 0f), Quaternion.identity);
         hovering.GetComponent<IEnemyBehavour>().Init();
-        EffectData damage = Find<OptionCardManager>().upgradeOptionData.Pick(4).First(e => e.effectType == UpgradeType.Demage);
+        EffectData damage = Find<OptionCardManager>().upgradeOptionData.Pick(5).First(e => e.effectType == UpgradeType.Demage);
         OptionCardManager.OnCardSelect.Invoke(damage);
         OptionCardManager.OnCardSelect.Invoke(damage);
         Engine.Frame();
 
+        // 20 damage against 20 health: the first press kills, a second in the same frame is ignored.
         var manager = Find<BubbleGameManager>();
-        Engine.Press(hovering);
-        Engine.Frame();
-        Assert.Contains(hovering, GameScenes.Enemies());
         float before = manager.score;
+        Engine.Press(hovering);
+        Assert.Equal(before + 50f, manager.score);
         Engine.Press(hovering);
         Assert.Equal(before + 50f, manager.score);
         Engine.Frame();
@@ -178,6 +178,8 @@ public class EnemyTests : GameTest
         GameScenes.Inflate();
         Engine.Run(2f);
         Assert.Equal(1f, Bubble.transform.localScale.x);
+        Die();
+        Assert.Equal(1, Logged("게임오버!"));
         Assert.Equal(shown, result.text);
     }
 

@@ -70,12 +70,13 @@ public class ShopTests : GameTest
     [Fact]
     public void UpgradeCardsAddUpInTheBubblesStats()
     {
-        List<EffectData> effects = Find<OptionCardManager>().upgradeOptionData.Pick(4);
+        List<EffectData> effects = Find<OptionCardManager>().upgradeOptionData.Pick(5);
         foreach (EffectData effect in effects) OptionCardManager.OnCardSelect.Invoke(effect);
 
         Assert.Equal(15f, Bubble.CalcAttackDemage());
         Assert.Equal(1.2f, Bubble.ShrinkSpeed, 4);
         Assert.Equal(2.5f, Bubble.HowBigger);
+        Assert.Equal(6f, Bubble.MoveSpeed);
         Assert.Equal(15f, BubbleGameManager.ClickDamage);
     }
 

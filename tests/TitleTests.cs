@@ -28,6 +28,8 @@ public class TitleTests : GameTest
         Engine.Frame();
         Assert.Equal("GameScene", Engine.ActiveScene);
         Assert.NotSame(first, Bubble);
+        OptionCardManager.OnCardSelect.Invoke(Find<OptionCardManager>().upgradeOptionData.Pick(1)[0]);
+        Assert.Empty(first.upgradeList);
 
         Die();
         GameScenes.Click("TitleButton");
