@@ -69,11 +69,6 @@ public class PlayerBubble : MonoBehaviour
 
     private void Awake()
     {
-        if(OnDead == null)
-        {
-            OnDead = new UnityEvent();
-        }
-
         // OptionCardManager's events are static fields with initializers, so they exist before
         // this Awake runs.
         OptionCardManager.OnCardSelect.AddListener(OnUpgradeSelected);
