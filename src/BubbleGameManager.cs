@@ -20,8 +20,8 @@ public class BubbleGameManager : MonoBehaviour
     // PlayerBubble 참조 (SerializeField 대신 FindObjectOfType로 초기화)
     private PlayerBubble _playerBubble;
     /// <summary>
-    /// The getter ignores clickDamage and asks the first PlayerBubble found, so it needs one in the
-    /// scene; the setter writes only the static field.
+    /// The getter asks the first PlayerBubble found for its attack, the damage cards plus clickDamage,
+    /// so it needs one in the scene; the setter writes only the static field.
     /// </summary>
     public static float ClickDamage { get => FindAnyObjectByType<PlayerBubble>().CalcAttackDemage();
         set => clickDamage = value;

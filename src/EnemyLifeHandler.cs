@@ -21,8 +21,8 @@ public class EnemyLifeHandler : MonoBehaviour
         clickEventDetecter = GetComponent<ClickEventDetecter>();
         clickEventDetecter.onClick.AddListener(() =>
         {
-            // Damage comes from the player's attack calculation, not from the static clickDamage
-            // field.
+            // Damage comes from the player's attack calculation, which adds the damage cards to the
+            // static clickDamage field.
             hpModule.LossHP(BubbleGameManager.ClickDamage);
             Debug.Log($"클릭!");
         });
